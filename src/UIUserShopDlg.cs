@@ -44,14 +44,14 @@ public class UIUserShopDlg : MonoSingletonBase<UIUserShopDlg>
         if (null == _userRec)
             return;
 
-        // The record's price is added to gold, not subtracted, and the character is granted
-        // without any gold check.
+        // The record's price is taken off gold, and the character is granted without any gold
+        // check.
         int _cash = _userRec.rew_qua;
         // Tells Update this character was just bought so it swaps the buy button for the in-app
         // one.
         notEnogh = true;
         XcSingleton<GameInfoMgr>.Instance.userData.SetUser(_userIdx);
-        XcSingleton<GameInfoMgr>.Instance.gameData.AddGold(_cash);
+        XcSingleton<GameInfoMgr>.Instance.gameData.AddGold(-_cash);
         XcSingleton<GameInfoMgr>.Instance.gameData.SaveFile();
         XcSingleton<GameInfoMgr>.Instance.userData.SaveFile();
 

@@ -1,0 +1,4 @@
+public class UIQuitDlg : UIDlgActiveBase
+{
+    public bool isOpenDlg { get { return isOpen; } }
+}
