@@ -434,7 +434,6 @@ namespace UnityEngine
     // The sound device is not rebuilt: a source remembers and prints what it played.
     public class AudioSource : Behaviour
     {
-        public float volume = 1;
         public readonly List<string> played = new List<string>();
 
         public void PlayOneShot(AudioClip _clip, float _volume)
