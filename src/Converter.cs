@@ -2,6 +2,7 @@ using UnityEngine;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Reads typed values from string table rows by key.
@@ -44,9 +45,8 @@ public class Converter
 			else
 				if(typeof(float) == typeof(T))
 			{
-				// float.Parse follows the current culture, so a decimal comma or point depends on
-				// the device setting.
-				_target = (T)((object)float.Parse(_srcString));
+				// Tables write a decimal point whatever the device's culture.
+				_target = (T)((object)float.Parse(_srcString, CultureInfo.InvariantCulture));
 			}
 			else 
 				if (typeof(bool) == typeof(T))
@@ -97,7 +97,7 @@ public class Converter
 			}
 			else if(typeof(float) == typeof(T))
 			{
-				_target = (T)((object)float.Parse(_srcString));
+				_target = (T)((object)float.Parse(_srcString, CultureInfo.InvariantCulture));
 			}
 			else if (typeof(bool) == typeof(T))
 			{
@@ -146,7 +146,7 @@ public class Converter
             }
             else if (typeof(float) == typeof(T))
             {
-                return (T)((object)float.Parse(_srcString));
+                return (T)((object)float.Parse(_srcString, CultureInfo.InvariantCulture));
             }
             else if (typeof(bool) == typeof(T))
             {

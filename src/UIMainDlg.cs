@@ -302,7 +302,7 @@ public class UIMainDlg : MonoBehaviour
 		if(null != tutorialDlg) tutorialDlg.Close();
 		if(null != couponDlg) couponDlg.Close();
 
-		btnCoupon.gameObject.SetActive(false);
+		if(null != btnCoupon) btnCoupon.gameObject.SetActive(false);
 		if(null != btnCoupon)
 		{
 			btnCoupon.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
@@ -336,8 +336,8 @@ public class UIMainDlg : MonoBehaviour
 			btnUsershop.onClick.AddListener(OnClick_UserShop);
 		}
 #if UNITY_ANDROID
-		btnRank_and.gameObject.SetActive(false);
-		btnRank.gameObject.SetActive(false);
+		if(null != btnRank_and) btnRank_and.gameObject.SetActive(false);
+		if(null != btnRank) btnRank.gameObject.SetActive(false);
 #endif
 		if(null != btnRank)
 		{
@@ -354,7 +354,7 @@ public class UIMainDlg : MonoBehaviour
 		}
 
 #if UNITY_ANDROID
-		btnFacebook.gameObject.SetActive(false);
+		if(null != btnFacebook) btnFacebook.gameObject.SetActive(false);
 #endif
 		if(null != btnFacebook)
 		{
@@ -368,8 +368,8 @@ public class UIMainDlg : MonoBehaviour
 			btnReview.onClick.AddListener(OnClick_Review);
 		}
 #if UNITY_ANDROID
-		btnAchievement_and.gameObject.SetActive(false);
-		btnAchievement.gameObject.SetActive(false);
+		if(null != btnAchievement_and) btnAchievement_and.gameObject.SetActive(false);
+		if(null != btnAchievement) btnAchievement.gameObject.SetActive(false);
 #endif
 		if(null != btnAchievement)
 		{
@@ -386,7 +386,7 @@ public class UIMainDlg : MonoBehaviour
 			btnAchievement_and.onClick.AddListener(OnClick_Achievement);
 		}
 
-		btnNoShowAd.gameObject.SetActive(false);
+		if(null != btnNoShowAd) btnNoShowAd.gameObject.SetActive(false);
 		if(null != btnNoShowAd)
 		{
 			btnNoShowAd.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
@@ -403,7 +403,7 @@ public class UIMainDlg : MonoBehaviour
 			btnGiveGold_playcount.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
 			btnGiveGold_playcount.onClick.AddListener(OnClick_GiveGold_playcount);
 		}
-		btnInappReset.gameObject.SetActive(false);
+		if(null != btnInappReset) btnInappReset.gameObject.SetActive(false);
 		if(null != btnInappReset)
 		{
 			btnInappReset.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);

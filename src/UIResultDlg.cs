@@ -54,6 +54,17 @@ public class UIResultDlg : UIDlgActiveBase
         new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity").Call("showInters");
 
         m_time = 0.0f;
+        m_isAutoEnd = false;
+
+        // Each open shows the buttons again; the auto-end below hides them.
+        if (null != btnMenu)
+            btnMenu.gameObject.SetActive(true);
+
+        if (null != btnNext)
+            btnNext.gameObject.SetActive(true);
+
+        if (null != btnUnityAds)
+            btnUnityAds.gameObject.SetActive(true);
 
         // Negative run gold is clamped to zero so opening this dialog can add gold but never take
         // it away.

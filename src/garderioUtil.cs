@@ -14,7 +14,7 @@ public class GarderioUtil
 	public static bool ReadResFile(string _filename, ReadDataDelegate _readData) 
 	{
 		string _target = _filename;
-		// An empty name fails; an exception thrown later still returns true.
+		// An empty name, a missing asset or a failed read returns false.
 		if (0 >= _target.Length) 
 			return false;
 
@@ -32,6 +32,7 @@ public class GarderioUtil
 			_br.Close ();
 			_ms.Close ();
 		} catch (System.Exception) {
+			return false;
 		}
 		return true;
 	}
@@ -46,18 +47,14 @@ public class GarderioUtil
 		// can be written, such as the editor.
 		string _targetPath = string.Format ("{0}/Resources/{1}.bytes", Application.dataPath, _filename);
 
-		// OpenOrCreate does not truncate, so a shorter write leaves old bytes at the end of the
-		// file.
-		FileStream _fs = new FileStream (_targetPath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+		FileStream _fs = new FileStream (_targetPath, FileMode.Create, FileAccess.ReadWrite);
 		MemoryStream _ms = new MemoryStream ();
 		BinaryWriter _bw = new BinaryWriter (_ms);
 
 		_writeData (_bw);
 		_bw.Close ();
 
-		// GetBuffer gives the whole internal buffer, which can be longer than the bytes written,
-		// so unused zero bytes are saved too.
-		byte[] _phrase = _ms.GetBuffer ();
+		byte[] _phrase = _ms.ToArray ();
 		_ms.Close ();
 		_bw = new BinaryWriter (_fs);
 		_bw.Write (_phrase);
@@ -76,7 +73,7 @@ public class GarderioUtil
 			if (!File.Exists(_target))
 				return false;
 
-			FileStream _fs = new FileStream(_target, FileMode.Open, FileAccess.ReadWrite);
+			using FileStream _fs = new FileStream(_target, FileMode.Open, FileAccess.ReadWrite);
 			BinaryReader _br = new BinaryReader(_fs);
 
 			// The file is one length-prefixed string holding Base64 of the real data, as written
@@ -109,7 +106,7 @@ public class GarderioUtil
 			if (!File.Exists (_target))
 				return false;
 
-			FileStream _fs = new FileStream (_target, FileMode.Open, FileAccess.ReadWrite);
+			using FileStream _fs = new FileStream (_target, FileMode.Open, FileAccess.ReadWrite);
 			BinaryReader _br = new BinaryReader (_fs);
 
             string _filedata = _br.ReadString();
@@ -137,19 +134,17 @@ public class GarderioUtil
 		{
 			string _targetPath = _filename;
 
-			FileStream _fs = new FileStream(_targetPath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+			FileStream _fs = new FileStream(_targetPath, FileMode.Create, FileAccess.ReadWrite);
 			MemoryStream _ms = new MemoryStream();
 			BinaryWriter _bw = new BinaryWriter(_ms);
 
 			_writeData(_bw);
 			_bw.Close();
 
-			byte[] _phrase = _ms.GetBuffer();
+			byte[] _phrase = _ms.ToArray();
 			_ms.Close();
 			_bw = new BinaryWriter(_fs);
 
-			// Base64 encodes the whole buffer, padding bytes included, so readers must stop after
-			// their own fields.
 			string ret = System.Convert.ToBase64String(_phrase);
 			_bw.Write(ret);
 			_bw.Close();
@@ -174,14 +169,14 @@ public class GarderioUtil
 			string _targetPath = string.Format ("{0}/{1}.bytes", Application.persistentDataPath, _filename);
 
 
-			FileStream _fs = new FileStream (_targetPath, FileMode.OpenOrCreate, FileAccess.ReadWrite);
+			FileStream _fs = new FileStream (_targetPath, FileMode.Create, FileAccess.ReadWrite);
 			MemoryStream _ms = new MemoryStream ();
 			BinaryWriter _bw = new BinaryWriter (_ms);
 
 			_writeData (_bw);
 			_bw.Close ();
 
-			byte[] _phrase = _ms.GetBuffer ();
+			byte[] _phrase = _ms.ToArray ();
 			_ms.Close ();
 			_bw = new BinaryWriter (_fs);
 			string ret = System.Convert.ToBase64String(_phrase);

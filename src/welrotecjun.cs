@@ -102,32 +102,28 @@ public class UIMiniMapDlg : UIDlgActiveBase
 		base.UpdateLogic ();
 
 
-		if(null == XcSingleton<GameLogicMgr>.Instance.getBossEntity) return;
-
-		if(null == XcSingleton<GameLogicMgr>.Instance.getPlayer) return;
-
-		if(null == Camera.main) return;
-
-		if(Vector3.Distance(XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos) < XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getSize * 5.0f)
+		if(null != XcSingleton<GameLogicMgr>.Instance.getBossEntity && null != XcSingleton<GameLogicMgr>.Instance.getPlayer && null != Camera.main)
 		{
-			if(imgPlayer.activeSelf)
+			if(Vector3.Distance(XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos) < XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getSize * 5.0f)
 			{
-				imgPlayer.SetActive(false);
+				if(imgPlayer.activeSelf)
+				{
+					imgPlayer.SetActive(false);
+				}
 			}
-			return;
-		}
-		else
-		{
-			if(!imgPlayer.activeSelf)
+			else
 			{
-				imgPlayer.SetActive(true);
-			}
-			if(null != imgPlayer)
-			{
-				Vector3 localNeivionPos = Quaternion.Inverse(Camera.main.transform.rotation) 
-					* (XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos - XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos);
-				Vector3 normal = new Vector3(localNeivionPos.x,localNeivionPos.z,0);
-				imgPlayer.transform.localPosition = normal.normalized * ratio.x;
+				if(!imgPlayer.activeSelf)
+				{
+					imgPlayer.SetActive(true);
+				}
+				if(null != imgPlayer)
+				{
+					Vector3 localNeivionPos = Quaternion.Inverse(Camera.main.transform.rotation) 
+						* (XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos - XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos);
+					Vector3 normal = new Vector3(localNeivionPos.x,localNeivionPos.z,0);
+					imgPlayer.transform.localPosition = normal.normalized * ratio.x;
+				}
 			}
 		}
 		for(int i=0;i<m_MiniMapEntityList.Count;)

@@ -52,7 +52,7 @@ public class DataTests
     [Fact]
     public void ConverterReadsEachTypeAndResetsOnBadValues()
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Dictionary<string, string> _row = new Dictionary<string, string>
         {
             { "int", "7" }, { "long", "9000000000" }, { "float", "1.5" }, { "bool", "true" },
@@ -79,10 +79,11 @@ public class DataTests
         Converter.Convert(ref _string, _row, "null");
         Assert.Null(_string);
 
-        Dictionary<string, object> _objects = new Dictionary<string, object> { { "long", "12" }, { "bad", "x" } };
+        Dictionary<string, object> _objects = new Dictionary<string, object> { { "long", "12" }, { "float", "2.5" }, { "bad", "x" } };
         Converter.Convert(ref _long, _objects, "long");
         Assert.Equal(12, _long);
         Assert.Equal(12, Converter.Get<long>(_objects, "long"));
+        Assert.Equal(2.5f, Converter.Get<float>(_objects, "float"));
         Assert.Equal(0, Converter.Get<int>(_objects, "bad"));
         Assert.Equal(0, Converter.Get<int>(_objects, "missing"));
     }

@@ -75,13 +75,20 @@ public class PlayTests
         Assert.Equal(new Vector3(0, 0.1f, 0), _map.imgPlayer.transform.localPosition);
 
         _logic.getBossEntity.transform.localPosition = new Vector3(0, 0, 4);
+        _mob.transform.localPosition = new Vector3(30, 0, 50);
         Game.Do("wait 0.03");
         Assert.False(_map.imgPlayer.activeSelf);
+        Assert.Equal(new Vector3(3, 5, 0), Session.Find("miniMob(Clone)").transform.localPosition);
 
         Object.Destroy(_mob);
-        _logic.getBossEntity.transform.localPosition = new Vector3(-50, 0, 0);
+        EntityBase _boss = _logic.getBossEntity;
+        _logic.getBossEntity = null;
         Game.Do("wait 0.03");
         Assert.Null(Session.Find("miniMob(Clone)"));
+
+        _logic.getBossEntity = _boss;
+        _boss.transform.localPosition = new Vector3(-50, 0, 0);
+        Game.Do("wait 0.03");
         Assert.True(_map.imgPlayer.activeSelf);
         Assert.Equal(new Vector3(-0.1f, 0, 0), _map.imgPlayer.transform.localPosition);
     }

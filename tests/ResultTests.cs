@@ -41,18 +41,30 @@ public class ResultTests
     }
 
     [Fact]
-    public void SixthResultReturnsToTheMenuOnItsOwn()
+    public void SixthResultReturnsToTheMenuOnItsOwnAndEachOpenShowsTheButtonsAgain()
     {
         GameBaseMgr _base = Game.Play();
+        UIResultDlg _result = Session.resultDlg;
+        Game.Do("run 0 1", "click btnUnityAds", "video");
+        Assert.Equal(30, Game.data.getGold);
+        Assert.False(_result.btnUnityAds.gameObject.activeSelf);
+        Game.Do("click btnNext");
+
         XcSingleton<GameInfoMgr>.Instance.getReStartCount = 5;
         Game.Do("run 0 1");
-        Assert.False(Session.resultDlg.btnNext.gameObject.activeSelf);
-        Assert.False(Session.resultDlg.btnMenu.gameObject.activeSelf);
+        Assert.False(_result.btnNext.gameObject.activeSelf);
+        Assert.False(_result.btnMenu.gameObject.activeSelf);
         Game.Do("wait 1.9");
         Assert.False(_base.mainDlg.isOpenDlg);
         Game.Do("wait 0.1");
         Assert.True(_base.mainDlg.isOpenDlg);
         Assert.Equal(1, Game.data.play_total_count);
+
+        Game.Do("click btnStart", "wait 1", "run 0 1", "wait 2");
+        Assert.True(_result.isOpen);
+        Assert.True(_result.btnNext.gameObject.activeSelf);
+        Assert.True(_result.btnMenu.gameObject.activeSelf);
+        Assert.True(_result.btnUnityAds.gameObject.activeSelf);
     }
 
     [Fact]
