@@ -302,9 +302,9 @@ public class UIMainDlg : MonoBehaviour
 		if(null != tutorialDlg) tutorialDlg.Close();
 		if(null != couponDlg) couponDlg.Close();
 
-		if(null != btnCoupon) btnCoupon.gameObject.SetActive(false);
 		if(null != btnCoupon)
 		{
+			btnCoupon.gameObject.SetActive(false);
 			btnCoupon.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
 			btnCoupon.onClick.AddListener(OnClick_Coupon);
 			
@@ -386,9 +386,9 @@ public class UIMainDlg : MonoBehaviour
 			btnAchievement_and.onClick.AddListener(OnClick_Achievement);
 		}
 
-		if(null != btnNoShowAd) btnNoShowAd.gameObject.SetActive(false);
 		if(null != btnNoShowAd)
 		{
+			btnNoShowAd.gameObject.SetActive(false);
 			btnNoShowAd.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
 			btnNoShowAd.onClick.AddListener(OnClick_NoShowAd);
 		}
@@ -403,9 +403,9 @@ public class UIMainDlg : MonoBehaviour
 			btnGiveGold_playcount.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
 			btnGiveGold_playcount.onClick.AddListener(OnClick_GiveGold_playcount);
 		}
-		if(null != btnInappReset) btnInappReset.gameObject.SetActive(false);
 		if(null != btnInappReset)
 		{
+			btnInappReset.gameObject.SetActive(false);
 			btnInappReset.onClick.AddListener(XcSingleton<SoundMgr>.Instance.PlayBtnSound);
 			btnInappReset.onClick.AddListener(OnClick_InappReset);
 		}
