@@ -119,9 +119,9 @@ public class UIMiniMapDlg : UIDlgActiveBase
 				}
 				if(null != imgPlayer)
 				{
-					Vector3 localNeivionPos = Quaternion.Inverse(Camera.main.transform.rotation) 
+					Vector3 localBossPos = Quaternion.Inverse(Camera.main.transform.rotation) 
 						* (XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos - XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos);
-					Vector3 normal = new Vector3(localNeivionPos.x,localNeivionPos.z,0);
+					Vector3 normal = new Vector3(localBossPos.x,localBossPos.z,0);
 					imgPlayer.transform.localPosition = normal.normalized * ratio.x;
 				}
 			}
