@@ -68,12 +68,12 @@ public class UIResultDlg : UIDlgActiveBase
 
         // Negative run gold is clamped to zero so opening this dialog can add gold but never take
         // it away.
-        long _test_result_gold = XcSingleton<GameLogicMgr>.Instance.getGold;
+        long _result_gold = XcSingleton<GameLogicMgr>.Instance.getGold;
 
-        if (0  > _test_result_gold)
-            _test_result_gold = 0;
+        if (0  > _result_gold)
+            _result_gold = 0;
 
-        XcSingleton<GameInfoMgr>.Instance.gameData.AddGold(_test_result_gold);
+        XcSingleton<GameInfoMgr>.Instance.gameData.AddGold(_result_gold);
         XcSingleton<GameInfoMgr>.Instance.SaveData();
 
         if (null != textUnityAdsGod)
