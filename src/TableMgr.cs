@@ -39,14 +39,14 @@ public class ItemRecord : RecordBase
 
 public class UserRecord : RecordBase
 {
-    public eBUY_CAT charew_cat = eBUY_CAT.free;
-    public int rew_qua = 0;
+    public eBUY_CAT buy_cat = eBUY_CAT.free;
+    public int buy_price = 0;
 
     public override void Load(Dictionary<string, string> _data)
     {
         base.Load(_data);
-        Converter.Convert(ref charew_cat, _data, "charew_cat");
-        Converter.Convert(ref rew_qua, _data, "rew_qua");
+        Converter.Convert(ref buy_cat, _data, "buy_cat");
+        Converter.Convert(ref buy_price, _data, "buy_price");
     }
 }
 

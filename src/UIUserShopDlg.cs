@@ -46,7 +46,7 @@ public class UIUserShopDlg : MonoSingletonBase<UIUserShopDlg>
 
         // The record's price is taken off gold, and the character is granted without any gold
         // check.
-        int _cash = _userRec.rew_qua;
+        int _cash = _userRec.buy_price;
         // Tells Update this character was just bought so it swaps the buy button for the in-app
         // one.
         notEnogh = true;
@@ -163,7 +163,7 @@ public class UIUserShopDlg : MonoSingletonBase<UIUserShopDlg>
             UserRecord _userRec = XcSingleton<TableMgr>.Instance.userTable.GetRecord(_userIdx);
 
             if (null != _userRec &&
-                 eBUY_CAT.gold == _userRec.charew_cat)
+                 eBUY_CAT.gold == _userRec.buy_cat)
             {
                 //기존 구매리스트에서 선택했을경우
                 if (false == notEnogh && nowIndex != _userIdx)
@@ -173,7 +173,7 @@ public class UIUserShopDlg : MonoSingletonBase<UIUserShopDlg>
                     btnBuy.gameObject.SetActive(true);
                     btnInapp.gameObject.SetActive(false);
 
-                    textBuy.text = _userRec.rew_qua.ToString();
+                    textBuy.text = _userRec.buy_price.ToString();
 
                 }
                 //구매하고 돌아왔을때 

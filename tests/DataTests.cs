@@ -39,8 +39,8 @@ public class DataTests
         TableMgr _tables = XcSingleton<TableMgr>.Instance;
         Assert.Equal("Shield", _tables.itemTable.GetRecord(2).GetName());
         Assert.Equal("icon/shield", _tables.itemTable.GetRecord(2).iconImg);
-        Assert.Equal(eBUY_CAT.gold, _tables.userTable.GetRecord(3).charew_cat);
-        Assert.Equal(300, _tables.userTable.GetRecord(3).rew_qua);
+        Assert.Equal(eBUY_CAT.gold, _tables.userTable.GetRecord(3).buy_cat);
+        Assert.Equal(300, _tables.userTable.GetRecord(3).buy_price);
         Assert.Null(_tables.userTable.GetRecord(99));
 
         UserDataManagement _users = new UserDataManagement();
