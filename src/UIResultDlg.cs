@@ -140,7 +140,7 @@ public class UIResultDlg : UIDlgActiveBase
     {
         GameDataManagement _gameData = XcSingleton<GameInfoMgr>.Instance.gameData;
 
-        _gameData.play_total_count = ++_gameData.play_total_count;
+        ++_gameData.play_total_count;
 
         // Only runs scoring 5 or more count toward the play count that triggers ResetGiveGold.
         if (5 <= XcSingleton<GameInfoMgr>.Instance.gameData.getScore)
