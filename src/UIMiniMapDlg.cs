@@ -101,31 +101,7 @@ public class UIMiniMapDlg : UIDlgActiveBase
 	{
 		base.UpdateLogic ();
 
-
-		if(null != XcSingleton<GameLogicMgr>.Instance.getBossEntity && null != XcSingleton<GameLogicMgr>.Instance.getPlayer && null != Camera.main)
-		{
-			if(Vector3.Distance(XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos) < XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getSize * 5.0f)
-			{
-				if(imgPlayer.activeSelf)
-				{
-					imgPlayer.SetActive(false);
-				}
-			}
-			else
-			{
-				if(!imgPlayer.activeSelf)
-				{
-					imgPlayer.SetActive(true);
-				}
-				if(null != imgPlayer)
-				{
-					Vector3 localBossPos = Quaternion.Inverse(Camera.main.transform.rotation) 
-						* (XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos - XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos);
-					Vector3 normal = new Vector3(localBossPos.x,localBossPos.z,0);
-					imgPlayer.transform.localPosition = normal.normalized * ratio.x;
-				}
-			}
-		}
+		// Markers update every frame, before the boss arrow below, which returns early.
 		for(int i=0;i<m_MiniMapEntityList.Count;)
 		{
 			m_MiniMapEntityList[i].Update(ratio);
@@ -137,6 +113,36 @@ public class UIMiniMapDlg : UIDlgActiveBase
 			else
 			{
 				++i;
+			}
+		}
+
+
+		if(null == XcSingleton<GameLogicMgr>.Instance.getBossEntity) return;
+
+		if(null == XcSingleton<GameLogicMgr>.Instance.getPlayer) return;
+
+		if(null == Camera.main) return;
+
+		if(Vector3.Distance(XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos, XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos) < XcSingleton<GameLogicMgr>.Instance.getPlayer.getModel.getSize * 5.0f)
+		{
+			if(imgPlayer.activeSelf)
+			{
+				imgPlayer.SetActive(false);
+			}
+			return;
+		}
+		else
+		{
+			if(!imgPlayer.activeSelf)
+			{
+				imgPlayer.SetActive(true);
+			}
+			if(null != imgPlayer)
+			{
+				Vector3 localBossPos = Quaternion.Inverse(Camera.main.transform.rotation) 
+					* (XcSingleton<GameLogicMgr>.Instance.getBossEntity.getMover.getPos - XcSingleton<GameLogicMgr>.Instance.getPlayer.getMover.getPos);
+				Vector3 normal = new Vector3(localBossPos.x,localBossPos.z,0);
+				imgPlayer.transform.localPosition = normal.normalized * ratio.x;
 			}
 		}
 
